@@ -87,7 +87,8 @@ public class NavMeshMovement : MonoBehaviour
     {
         if (OpposingNM1.currentWaypoint == currentWaypoint || OpposingNM2.currentWaypoint == currentWaypoint || OpposingNM3.currentWaypoint == currentWaypoint)
         {
-            currentWaypoint += 1;
+            currentWaypoint = (currentWaypoint + 1) % Waypoints.Length;
+            agent.destination = Waypoints[currentWaypoint].position;
         }
     }
 
@@ -104,7 +105,7 @@ public class NavMeshMovement : MonoBehaviour
                         currentWaypoint++;
                         if (OpposingNM1.currentWaypoint == currentWaypoint || OpposingNM2.currentWaypoint == currentWaypoint || OpposingNM3.currentWaypoint == currentWaypoint)
                         {
-                            currentWaypoint += 1;
+                            currentWaypoint = (currentWaypoint + 1) % Waypoints.Length;
                         }
                         else
                         {

@@ -97,9 +97,10 @@ public class Host
     /// joystick's area, it works that joystick too.</summary>
     void Finger(Vector2 start, IEnumerable<Vector2> path)
     {
-        var stick = Engine.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Joystick>()).FirstOrDefault(j => j != null &&
-            start.x < ((RectTransform)j.transform).anchoredPosition.x + ((RectTransform)j.transform).sizeDelta.x &&
-            start.y < ((RectTransform)j.transform).anchoredPosition.y + ((RectTransform)j.transform).sizeDelta.y);
+        bool Inside(RectTransform area) => start.x >= area.anchoredPosition.x && start.x < area.anchoredPosition.x + area.sizeDelta.x
+            && start.y >= area.anchoredPosition.y && start.y < area.anchoredPosition.y + area.sizeDelta.y;
+        var stick = Engine.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Joystick>())
+            .FirstOrDefault(j => j != null && Inside((RectTransform)j.transform));
         var data = new PointerEventData { position = start };
         void Touch(Vector2 at, Vector2 delta, TouchPhase phase) =>
             Input.touches = new List<Touch> { new Touch { fingerId = 1, position = at, deltaPosition = delta, phase = phase } };

@@ -73,23 +73,17 @@ namespace UnityEngine
             foreach (var b in gs.SelectMany(g => g.components).OfType<Behaviour>().ToList()) if (b.Live) Enable(b);
         }
 
+        /// <summary>Destroys a game object with its children and components.</summary>
         internal static void Remove(Object o)
         {
-            if (o is GameObject g)
+            var g = (GameObject)o;
+            foreach (var x in g.Tree().ToList())
             {
-                foreach (var x in g.Tree().ToList())
-                {
-                    x.destroyed = true;
-                    objects.Remove(x);
-                    x.components.ForEach(c => c.destroyed = true);
-                }
-                g.transform.parent = null;
+                x.destroyed = true;
+                objects.Remove(x);
+                x.components.ForEach(c => c.destroyed = true);
             }
-            else if (o is Component c && !(c is Transform))
-            {
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
-            }
+            g.transform.parent = null;
         }
 
         /// <summary>Copies an object with its children and components into the scene. Fields that point

@@ -16,7 +16,6 @@ namespace UnityEngine
         public static Vector2 operator /(Vector2 a, Vector2 b) => new Vector2(a.x / b.x, a.y / b.y);
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
         public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
-        public override string ToString() => FormattableString.Invariant($"({x:0.##}, {y:0.##})");
     }
 
     public struct Vector3

@@ -48,7 +48,7 @@ namespace UnityEngine
                 Physics.Step();
             }
             foreach (var b in Scripts()) if (b.started && b.Live) b.Call("Update");
-            foreach (var a in objects.SelectMany(g => g.components).OfType<NavMeshAgent>().ToList()) if (a.Live) a.Step();
+            foreach (var a in All<NavMeshAgent>()) if (a.Live) a.Step();
             foreach (var o in doomed.ToList()) Remove(o);
             doomed.Clear();
             Input.before = new HashSet<KeyCode>(Input.held);
@@ -61,7 +61,10 @@ namespace UnityEngine
             return root;
         }
 
-        static List<MonoBehaviour> Scripts() => objects.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+        static List<MonoBehaviour> Scripts() => All<MonoBehaviour>();
+
+        /// <summary>Every component of type T in the scene, active or not.</summary>
+        internal static List<T> All<T>() => objects.SelectMany(g => g.components).OfType<T>().ToList();
 
         internal static void Enable(Behaviour b)
         {

@@ -39,7 +39,7 @@ namespace UnityEngine
     {
         internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        static List<T> Live<T>() => Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToList();
+        static List<T> Live<T>() where T : Component => Engine.All<T>().Where(c => c.gameObject.activeInHierarchy).ToList();
 
         static bool HasBody(Collider c)
         {

@@ -148,8 +148,8 @@ public class Host
         }
         if (Scenes.Ghosts.Length > 0)
         {
-            string Look(GameObject ghost) => live.Where(o => o.tag == "ScaredGhost" && o.transform.parent.parent == ghost.transform)
-                .Select(o => o.name.StartsWith("White") ? " white" : " scared").FirstOrDefault();
+            string Look(GameObject ghost) => string.Concat(live.Where(o => o.tag == "ScaredGhost" && o.transform.parent.parent == ghost.transform)
+                .Select(o => o.name.StartsWith("White") ? " white" : " scared"));
             lines.Add("ghosts: " + string.Join(" | ", Scenes.Ghosts.Select(g => g.name + " " + (g.activeSelf ? g.transform.position + Look(g) : "away"))));
             lines.Add($"lives icons: {live.Count(g => g.name.StartsWith("Life"))}, pellets: {live.Count(g => g.tag == "Pellet")}, super pellets: "
                 + live.Count(g => g.name.StartsWith("SuperPellet ") || g.name == "SuperPellet")

@@ -115,6 +115,13 @@ public class SuperPelletManager : MonoBehaviour
                 WhiteInkyScared.SetActive(true);
                 WhitePinkyScared.SetActive(true);
             }
+            else
+            {
+                WhiteBlinkyScared.SetActive(false);
+                WhiteClydeScared.SetActive(false);
+                WhiteInkyScared.SetActive(false);
+                WhitePinkyScared.SetActive(false);
+            }
             if (timer >= 10)
             {
                 CanKillGhosts = false;

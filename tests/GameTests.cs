@@ -125,7 +125,11 @@ public class GameTests
         Assert.Contains("super pellets: 3,", report);
         Assert.Matches("Blinky \\(.*\\) scared \\|", host.Do("wait 2"));
         Assert.Matches("Blinky \\(.*\\) white \\|", host.Do("wait 5.2"));
-        Assert.Matches("Blinky \\([^)]*\\) \\|", host.Do("wait 3"));
+        Scenes.Player.transform.position = GameObject.Find("SuperPellet (1)").transform.position;
+        var again = host.Do("wait 0.1");
+        Assert.Matches("Blinky \\(.*\\) scared \\|", again);
+        Assert.DoesNotContain("white", again);
+        Assert.Matches("Blinky \\([^)]*\\) \\|", host.Do("wait 10"));
     }
 
     [Fact]

@@ -37,6 +37,8 @@ public class MenuTests
         Assert.True(Play.Component<LevelManager>("256Manager").PlayOn256);
         Assert.Contains("LevelText \"Level: 256\"", host.Do("wait 5"));
         Assert.Equal(30, Scenes.Ghosts[0].GetComponent<NavMeshAgent>().speed);
+        host.Do("wait 20");
+        Assert.Empty(Engine.errors);
     }
 
     [Fact]

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -25,12 +24,7 @@ static class Play
     }
 
     /// <summary>A field of a script, public or not.</summary>
-    public static T Get<T>(object target, string field)
-    {
-        var type = target.GetType();
-        while (type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null) type = type.BaseType;
-        return (T)type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
-    }
+    public static T Get<T>(object target, string field) => (T)Scenes.Field(target, field).GetValue(target);
 
     public static T Component<T>(string objectName) => GameObject.Find(objectName).GetComponent<T>();
 }

@@ -5,7 +5,7 @@ using UnityEngine.AI;
 using UnityEngine.EventSystems;
 using Xunit;
 
-/// <summary>J4 to J19, J21 and J22: the Game scene, played from the menu.</summary>
+/// <summary>The Game scene, played from the menu.</summary>
 public class GameTests
 {
     static Vector3 PlayerAt => Scenes.Player.transform.position;

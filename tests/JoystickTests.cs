@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-/// <summary>J20: the sticks, as the phone's finger works them. Each stick's background starts at
+/// <summary>The sticks, as the phone's finger works them. Each stick's background starts at
 /// 200, 200 with radius 100.</summary>
 public class JoystickTests
 {

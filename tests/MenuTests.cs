@@ -4,7 +4,7 @@ using UnityEngine.AI;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>J1 to J3: the main menu scene.</summary>
+/// <summary>The main menu scene.</summary>
 public class MenuTests
 {
     [Fact]

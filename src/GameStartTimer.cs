@@ -71,7 +71,7 @@ public class GameStartTimer : MonoBehaviour
 
         if (BeginTimer > 2)
         {
-            TimerText.SetText(((int)3).ToString());
+            TimerText.SetText("3");
             if (!PlayedOnce)
             {
                 SoundManager.PlaySound("Tic");
@@ -80,7 +80,7 @@ public class GameStartTimer : MonoBehaviour
         }
         else if (BeginTimer > 1)
         {
-            TimerText.SetText(((int)2).ToString());
+            TimerText.SetText("2");
             if (!PlayedTwice)
             {
                 SoundManager.PlaySound("Tic");
@@ -89,7 +89,7 @@ public class GameStartTimer : MonoBehaviour
         }
         else if (BeginTimer > 0)
         {
-            TimerText.SetText(((int)1).ToString());
+            TimerText.SetText("1");
             if (!PlayedThird)
             {
                 SoundManager.PlaySound("Tic");

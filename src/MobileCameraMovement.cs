@@ -7,7 +7,7 @@ public class MobileCameraMovement : MonoBehaviour
     [SerializeField] private Transform cameraTransform, playerCol, playerMesh;
     [SerializeField] private float cameraSensitivity;
     private int rightFingerId;
-    private float halfScreenWidth;
+    private float lookAreaStartX;
 
     Vector2 lookInput;
 
@@ -17,7 +17,7 @@ public class MobileCameraMovement : MonoBehaviour
     void Start()
     {
         rightFingerId = -1;
-        halfScreenWidth = Screen.width/5;
+        lookAreaStartX = Screen.width/5;
     }
 
     // Update is called once per frame
@@ -40,7 +40,7 @@ public class MobileCameraMovement : MonoBehaviour
             switch(t.phase)
             {
                 case TouchPhase.Began:
-                    if (t.position.x > halfScreenWidth && rightFingerId == -1)
+                    if (t.position.x > lookAreaStartX && rightFingerId == -1)
                     {
                         rightFingerId = t.fingerId;
                     }
